@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour {
         scorePanel.gameObject.SetActive(true);
         LevelTransitionPanel.SetActive(true);
         levelText.text = "Game Over";
-        gameOverText.text = "Score: " + level.ToString();
+        gameOverText.text = "Score: " + score.ToString();
         newGameButton.SetActive(true);
         Cursor.visible = true;
         // Time scale 0 freezes physics and timers, though the high-score requests still run.
