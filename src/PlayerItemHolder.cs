@@ -70,8 +70,7 @@ public class PlayerItemHolder : MonoBehaviour
             go.transform.SetParent(GameObject.Find("Items").transform);
 
             nextitemobject = null;
-            // Count is already reduced here, which dropPassiveSlot's shift and empty-slot logic
-            // rely on.
+            // Count is already reduced here, which dropPassiveSlot's empty-slot logic relies on.
             dropPassiveSlot();
 
         }
@@ -239,12 +238,7 @@ public class PlayerItemHolder : MonoBehaviour
     public void dropPassiveSlot()
     {
 
-        // Shifts the sprites toward index 0, then the slot past the last gem is blanked below.
-        for (int i = 0; i < passiveitems.Count - 1; i++)
-        {
-            gems[i].sprite = gems[i + 1].sprite;
-        }
-
+        // The dropped gem was the oldest, shown in the last filled slot, so only that slot is blanked.
         if (passiveitems.Count == 0)
         {
             gems[0].sprite = Resources.Load<Sprite>("Sprites/emptyslot");

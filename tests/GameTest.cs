@@ -38,6 +38,7 @@ public abstract class GameTest
     // player out in the open unless asked.
     protected static void StartGame(bool runes = false, bool inRoom = false)
     {
+        SceneManager.LoadScene(0);
         Run("click Canvas LoadByIndex 1", "wait 1.1");
         if (!runes)
             foreach (RuneSpawn rune in Object.FindObjectsOfType<RuneSpawn>())
@@ -70,6 +71,17 @@ public abstract class GameTest
     {
         Vector3 p = Player.transform.position;
         return Run("aim " + (p.x + dx).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + (p.y + dy).ToString(System.Globalization.CultureInfo.InvariantCulture));
+    }
+
+    // One straight shot of an enemy of the room's prefabs, from above the player; the enemy goes
+    // at once.
+    protected static void Fire(string name, float dy = 2.5f)
+    {
+        GameObject enemy = Spawn(name, 0, dy);
+        enemy.GetComponent<EnemyStats>()._accuracy = 0;
+        enemy.GetComponent<EnemyShootAi>().failChance = 0;
+        enemy.GetComponent<EnemyShootAi>().Shoot();
+        Object.Destroy(enemy);
     }
 
     protected static int Count(string screen, string line) => screen.Split('\n').Count(l => l.StartsWith(line));

@@ -60,24 +60,31 @@ namespace UnityEngine
                 body.force = new Vector2(0, 0);
                 body.transform.position += (Vector3)(body.velocity * dt);
             }
-            var now = new HashSet<(Collider2D, Collider2D)>();
+            var touching = new List<(Collider2D a, Collider2D b, Vector2 relative)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
                     Rigidbody2D bodyA = a.GetComponent<Rigidbody2D>(), bodyB = b.GetComponent<Rigidbody2D>();
-                    if (a.destroyed || b.destroyed || bodyA == null && bodyB == null || ignored.Contains((a.gameObject.layer, b.gameObject.layer)))
+                    if (bodyA == null && bodyB == null || ignored.Contains((a.gameObject.layer, b.gameObject.layer)))
                         continue;
-                    float reach = a.radius + b.radius;
-                    if (!Overlap(a.transform.position, b.transform.position, reach))
-                        continue;
-                    bool trigger = a.isTrigger || b.isTrigger, began = !contacts.Contains((a, b));
-                    Vector2 relative = (bodyA == null ? new Vector2(0, 0) : bodyA.velocity) - (bodyB == null ? new Vector2(0, 0) : bodyB.velocity);
-                    Rigidbody2D body = bodyA ?? bodyB;
-                    Collider2D wall = bodyA == null ? a : b;
-                    // A body that runs into a solid collider without a body is put back, and stopped
-                    // or bounced.
-                    if (!trigger && (bodyA == null || bodyB == null) && began && !Overlap(body.previous, wall.transform.position, reach))
+                    if (Overlap(a.transform.position, b.transform.position, a.radius + b.radius))
+                        touching.Add((a, b, (bodyA == null ? new Vector2(0, 0) : bodyA.velocity) - (bodyB == null ? new Vector2(0, 0) : bodyB.velocity)));
+                }
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            var stopped = new HashSet<Rigidbody2D>();
+            foreach (var (a, b, relative) in touching)
+            {
+                if (a.destroyed || b.destroyed)
+                    continue;
+                Rigidbody2D body = a.GetComponent<Rigidbody2D>() ?? b.GetComponent<Rigidbody2D>();
+                Collider2D wall = body == b.GetComponent<Rigidbody2D>() ? a : b;
+                bool trigger = a.isTrigger || b.isTrigger, began = !contacts.Contains((a, b));
+                // A body that runs into a solid collider without a body is put back, and stopped or
+                // bounced.
+                if (!trigger && wall.GetComponent<Rigidbody2D>() == null && began && !Overlap(body.previous, wall.transform.position, a.radius + b.radius))
+                {
+                    if (stopped.Add(body))
                     {
                         body.transform.position = body.previous;
                         Vector2 normal = ((Vector2)(body.previous - wall.transform.position)).normalized;
@@ -85,11 +92,12 @@ namespace UnityEngine
                         float along = body.velocity.x * normal.x + body.velocity.y * normal.y;
                         body.velocity = bounce > 0 ? (body.velocity - normal * (2 * along)) * bounce : new Vector2(0, 0);
                     }
-                    else
-                        now.Add((a, b));
-                    if (began)
-                        Enter(a, b, trigger, relative);
                 }
+                else
+                    now.Add((a, b));
+                if (began)
+                    Enter(a, b, trigger, relative);
+            }
             foreach (var (a, b) in contacts.Where(p => !now.Contains(p) && (p.Item1.isTrigger || p.Item2.isTrigger)))
             {
                 if (!a.destroyed && !b.destroyed)
