@@ -138,6 +138,9 @@ public static class Program
             s.AppendLine("hearts " + stats.img.Count(i => i.enabled) + ", mana bar " + F(stats.manaBar.fillAmount));
             s.AppendLine("active slot " + Name(holder.activeSlot.sprite) + ", gems " + string.Join(" ", holder.gems.Select(g => Name(g.sprite))));
             s.AppendLine("player " + At(player.transform.position));
+            GameObject exit = GameObject.Find("Room").GetComponent<RoomGenerator>().door_out_instance;
+            if (exit != null)
+                s.AppendLine("exit door " + At(exit.transform.position) + (exit.GetComponent<Animator>().GetBool("isOpen") ? " open" : " shut"));
         }
         foreach (Transform enemy in Children("Enemies"))
             s.AppendLine("enemy " + enemy.name + " " + At(enemy.position) + " hp " + F(enemy.GetComponent<EnemyStats>().hp));

@@ -16,6 +16,7 @@ public static class Scenes
         DisplayScore scores = canvas.GetComponent<DisplayScore>();
         scores.textAM = Label("Title", canvas, "Main menu").gameObject;
         scores.menu = Make("MenuPanel", canvas.transform, typeof(RectTransform));
+        Label("MenuText", scores.menu, "Play | Scores | Options | Exit");
         scores.button = Label("BackButton", canvas, "Back").gameObject;
         scores.highScoreText = Label("ScoreNames", canvas, "");
         scores.highScoreText2 = Label("ScoreValues", canvas, "");
@@ -131,6 +132,7 @@ public static class Scenes
         MenuActive pause = Make("PauseMenu", canvas.transform, typeof(MenuActive)).GetComponent<MenuActive>();
         pause.menu = Make("PausePanel", pause.transform, typeof(RectTransform), typeof(LoadAudioOptionsOnClick)).transform as RectTransform;
         Make("EndGameButton", pause.menu, typeof(OnClickButton));
+        Label("PauseText", pause.menu.gameObject, "Paused: Options | End game");
         pause.audioPanel = AudioPanel(pause.transform, out manager.volumeSlider);
         pause.audioPanel.gameObject.AddComponent<LoadAudioOptionsOnClick>();
         foreach (LoadAudioOptionsOnClick options in new[] { pause.menu.GetComponent<LoadAudioOptionsOnClick>(), pause.audioPanel.GetComponent<LoadAudioOptionsOnClick>() })
@@ -159,6 +161,7 @@ public static class Scenes
     {
         GameObject panel = Make("AudioPanel", parent, typeof(RectTransform));
         slider = Make("VolumeSlider", panel.transform, typeof(Slider)).GetComponent<Slider>();
+        Label("VolumeText", panel, "Volume");
         panel.SetActive(false);
         return (RectTransform)panel.transform;
     }
