@@ -69,8 +69,6 @@ namespace UnityEngine
                 return Time.now >= until - 1e-6;
             if (wait is WaitUntil u)
                 return u.predicate();
-            if (wait is Coroutine other)
-                return other.done;
             return true;
         }
     }
@@ -112,7 +110,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         // Seconds of the frame clock, which runs on while the time scale is 0.
-        public static float realTime => frame * 0.02f;
+        internal static float realTime => frame * 0.02f;
 
         // One frame: FixedUpdate, physics and the fixed-step coroutines while time runs; then Update,
         // the due coroutines and Invokes, and the frame's Destroys.
