@@ -65,61 +65,97 @@ public static class Program
         if (words.Length == 0)
             return "";
         GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
-        switch (words[0])
+        // The command's words are all read before it runs: a slip gets one line, no frame runs and the
+        // game goes on. What the scripts throw while it runs is not caught.
+        Action act;
+        try
         {
-            case "wait":
-                Frames(Number(words[1]));
-                break;
-            case "hold":
-                KeyCode[] keys = words[1].Split('+').Select(Key).ToArray();
-                foreach (KeyCode key in keys)
-                    Input.SetKey(key, true);
-                Frames(Number(words[2]));
-                foreach (KeyCode key in keys)
-                    Input.SetKey(key, false);
-                break;
-            case "press":
-                Input.SetKey(Key(words[1]), true);
-                Engine.Step();
-                Input.SetKey(Key(words[1]), false);
-                break;
-            case "aim":
-                Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(Number(words[1]), Number(words[2]), 0));
-                break;
-            case "scroll":
-                Input.SetScroll(Number(words[1]));
-                Engine.Step();
-                break;
-            case "click":
-            case "type":
-            case "slide":
-                if (target == null)
-                    return "no active object named " + (words.Length > 1 ? words[1] : "") + "\n";
-                if (words[0] == "click")
-                    Click(target, words[2], words.Length > 3 ? words[3] : null);
-                else if (words[0] == "type")
-                    target.GetComponent<InputField>().text = string.Join(" ", words.Skip(2));
-                else
-                    target.GetComponent<Slider>().value = Number(words[2]);
-                Engine.Step();
-                break;
-            default:
-                return "unknown command: " + line + "\n";
+            switch (words[0])
+            {
+                case "wait":
+                    float seconds = Number(words[1]);
+                    act = () => Frames(seconds);
+                    break;
+                case "hold":
+                    KeyCode[] keys = words[1].Split('+').Select(Key).ToArray();
+                    float held = Number(words[2]);
+                    act = () =>
+                    {
+                        foreach (KeyCode key in keys)
+                            Input.SetKey(key, true);
+                        Frames(held);
+                        foreach (KeyCode key in keys)
+                            Input.SetKey(key, false);
+                    };
+                    break;
+                case "press":
+                    KeyCode pressed = Key(words[1]);
+                    act = () =>
+                    {
+                        Input.SetKey(pressed, true);
+                        Engine.Step();
+                        Input.SetKey(pressed, false);
+                    };
+                    break;
+                case "aim":
+                    Vector3 point = new Vector3(Number(words[1]), Number(words[2]), 0);
+                    act = () => Input.mousePosition = Camera.main.WorldToScreenPoint(point);
+                    break;
+                case "scroll":
+                    float steps = Number(words[1]);
+                    act = () =>
+                    {
+                        Input.SetScroll(steps);
+                        Engine.Step();
+                    };
+                    break;
+                case "click":
+                case "type":
+                case "slide":
+                    if (target == null)
+                        return "no active object named " + (words.Length > 1 ? words[1] : "") + "\n";
+                    Action use;
+                    if (words[0] == "click")
+                        use = Click(target, words[2], words.Length > 3 ? words[3] : null);
+                    else if (words[0] == "type")
+                        use = () => target.GetComponent<InputField>().text = string.Join(" ", words.Skip(2));
+                    else
+                    {
+                        float value = Number(words[2]);
+                        use = () => target.GetComponent<Slider>().value = value;
+                    }
+                    act = () =>
+                    {
+                        use();
+                        Engine.Step();
+                    };
+                    break;
+                default:
+                    return "unknown command: " + line + "\n";
+            }
         }
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidCastException)
+        {
+            return (e is IndexOutOfRangeException ? "too few words: " : "could not read: ") + line + "\n";
+        }
+        act();
         return Screen();
     }
 
-    // As a Unity button's OnClick: the method on the object's components, with its argument.
-    static void Click(GameObject target, string method, string argument)
+    // As a Unity button's OnClick: the method on the object's components, with its argument, read now and
+    // called when the returned action runs.
+    static Action Click(GameObject target, string method, string argument)
     {
+        Action calls = () => { };
         foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
         {
             var m = script.GetType().GetMethod(method);
             if (m == null)
                 continue;
             object[] args = m.GetParameters().Select(p => Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-            m.Invoke(script, args);
+            calls += () => m.Invoke(script, args);
         }
+        return calls;
     }
 
     static string At(Vector3 p) => "(" + F(p.x) + ", " + F(p.y) + ")";
