@@ -14,6 +14,7 @@ public class BasicEnemyMovement : MonoBehaviour {
     protected float speed;
     protected EnemyStats stats;
     protected Rigidbody2D rigidBody;
+    private Coroutine movement;
 
     void Start() {
         DoInicialization();
@@ -34,9 +35,8 @@ public class BasicEnemyMovement : MonoBehaviour {
     public virtual void OnCollisionEnter2D(Collision2D coll) {
 
         if (coll.gameObject.tag == "Obstacle") {
-            // Pushes away from the obstacle's centre. The vector is not normalized, so the push
-            // grows with the distance between the centres.
-            direction = (Vector2)(transform.position - coll.gameObject.transform.position);
+            // Pushes away from the obstacle's centre.
+            direction = ((Vector2)(transform.position - coll.gameObject.transform.position)).normalized;
             GetNewSpeed();
         }
         if (coll.gameObject.tag == "Enemy") {
@@ -46,11 +46,11 @@ public class BasicEnemyMovement : MonoBehaviour {
     }
 
     public void StartMovement() {
-        StartCoroutine(Movement());
+        movement = StartCoroutine(Movement());
     }
 
     public void StopMovement() {
-        StopCoroutine(Movement());
+        StopCoroutine(movement);
     }
 
     protected virtual IEnumerator Movement() {

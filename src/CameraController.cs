@@ -42,7 +42,7 @@ public class CameraController : MonoBehaviour {
     private void DoShaking() {
         if (shakeTime > 0) {
             // The z position stays fixed, so the camera keeps its depth while it shakes.
-            cam.transform.position = new Vector3(originalPos.x + Random.Range(-1, 1) * shakeAmount, originalPos.y + Random.Range(-1, 1) * shakeAmount, originalPos.z);
+            cam.transform.position = new Vector3(originalPos.x + Random.Range(-1f, 1f) * shakeAmount, originalPos.y + Random.Range(-1f, 1f) * shakeAmount, originalPos.z);
             shakeTime -= Time.deltaTime * decreaseFactor;
         } else {
             // When time runs out, the camera snaps back to the position saved when the shake

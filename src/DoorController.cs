@@ -27,6 +27,7 @@ public class DoorController : MonoBehaviour {
     }
 
     public void closeDoor() {
+        doorState = doorStates.closed;
         doorAnim.SetBool("isOpen", false);
     }
 

@@ -27,6 +27,7 @@ public class EnemyMovementAI : MonoBehaviour {
     protected EnemyStats stats;
     protected Rigidbody2D rigidBody;
     protected GameObject target;
+    private Coroutine movement;
 
     void Start() {
         // There is a 30% chance per cycle to stand still.
@@ -48,7 +49,7 @@ public class EnemyMovementAI : MonoBehaviour {
     public void OnCollisionEnter2D(Collision2D coll) {
 
         if (coll.gameObject.tag == "Obstacle") {
-            direction = (Vector2)(transform.position - coll.gameObject.transform.position);
+            direction = ((Vector2)(transform.position - coll.gameObject.transform.position)).normalized;
         }
         if (coll.gameObject.tag == "Enemy") {
             direction = GetRandomDirection();
@@ -56,11 +57,11 @@ public class EnemyMovementAI : MonoBehaviour {
     }
 
     public void StartMovement() {
-        StartCoroutine(Movement());
+        movement = StartCoroutine(Movement());
     }
 
     public void StopMovement() {
-        StopCoroutine(Movement());
+        StopCoroutine(movement);
     }
 
     protected IEnumerator Movement() {

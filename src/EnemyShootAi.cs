@@ -23,6 +23,7 @@ public class EnemyShootAi : MonoBehaviour {
     private Animator myAnimator;
 
     protected EnemyStats stats;
+    private Coroutine shooting;
 
 
     void Start() {
@@ -41,11 +42,11 @@ public class EnemyShootAi : MonoBehaviour {
 
 
     private void StartShooting() {
-        StartCoroutine(Shooting());
+        shooting = StartCoroutine(Shooting());
     }
 
     private void StopShooting() {
-        StopCoroutine(Shooting());
+        StopCoroutine(shooting);
     }
 
     private IEnumerator Shooting() {

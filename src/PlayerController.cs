@@ -33,11 +33,30 @@ public class PlayerController : MonoBehaviour
 
     }
 
+    // Key presses are read every frame, as a frame may pass without a physics step; while time is
+    // stopped (pause, help, game over) they do nothing.
+    void Update () {
+        if (Time.timeScale == 0)
+            return;
+
+        if (Input.GetKeyDown(KeyCode.Space))
+        {
+            GetComponent<PlayerItemHolder>().UseItem();
+
+        }
+
+        if (Input.GetKeyDown(KeyCode.F))
+        {
+            GetComponent<PlayerItemHolder>().SwitchItem();
+        }
+        if(Input.GetKeyDown(KeyCode.G))
+        {
+            GetComponent<PlayerItemHolder>().DropPassiveItem();
+        }
+    }
+
     private float distanceToSpawn = 0.85f;
 
-    /// <summary>
-    /// Runs from FixedUpdate, so GetKeyDown presses can be missed between physics steps.
-    /// </summary>
     private void HandleInput()
     {
         float xDir = Input.GetAxisRaw("Horizontal");
@@ -67,22 +86,6 @@ public class PlayerController : MonoBehaviour
             Shoot();
 
 
-        }
-
-
-        if (Input.GetKeyDown(KeyCode.Space))
-        {
-            GetComponent<PlayerItemHolder>().UseItem();
-
-        }
-
-        if (Input.GetKeyDown(KeyCode.F))
-        {
-            GetComponent<PlayerItemHolder>().SwitchItem();
-        }
-        if(Input.GetKeyDown(KeyCode.G))
-        {
-            GetComponent<PlayerItemHolder>().DropPassiveItem();
         }
     }
 

@@ -241,6 +241,7 @@ public class Stats : MonoBehaviour {
 			rigidBody.AddForce(direction*speed*rigidBody.mass*rigidBody.drag);
 			yield return new WaitForFixedUpdate();
 		}
+		knockback = null;
 	}
 
 	protected virtual IEnumerator FlashInvulnerable()

@@ -35,6 +35,28 @@ public class CombatTests : GameTest
     }
 
     [Fact]
+    public void StoppedEnemiesStayPutAndObstaclesSendEnemiesOffAtTheirOwnSpeed()
+    {
+        StartGame();
+        Stats.invulnerable = true;
+        GameObject wanderer = Spawn("FireMage", -4, 6), homer = Spawn("WaterMage", 4, 6);
+        wanderer.GetComponent<BasicEnemyMovement>().StopMovement();
+        homer.GetComponent<EnemyMovementAI>().StopMovement();
+        Vector3[] start = { wanderer.transform.position, homer.transform.position };
+        Run("wait 10");
+        Assert.Equal(start, new[] { wanderer.transform.position, homer.transform.position });
+
+        StartGame();
+        Stats.invulnerable = true;
+        GameObject[] enemies = { Spawn("FireMage", -4, 6), Spawn("WaterMage", 4, 6) };
+        Run("wait 10.5");
+        foreach (GameObject enemy in enemies)
+            Object.Instantiate(Room.obstacles[0], enemy.transform.position + new Vector3(2.8f, 0, 0), Quaternion.identity).GetComponent<Collider2D>().radius = 2.5f;
+        Run("wait 0.3");
+        Assert.All(enemies, e => Assert.True(e.GetComponent<Rigidbody2D>().velocity.magnitude <= e.GetComponent<EnemyStats>().movementSpeed, e.name));
+    }
+
+    [Fact]
     public void TheTotemFiresInATurningPattern()
     {
         StartGame();
@@ -103,6 +125,10 @@ public class CombatTests : GameTest
         Run("wait 0.6");
         Assert.True(Player.transform.position.y < y - 1);
         Assert.Contains("hearts 10", Run("wait 0.02"));
+        Run("wait 1");
+        Object.Instantiate(Room.wall, Player.transform.position + new Vector3(0, -0.95f, 0), Quaternion.identity);
+        Player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, -6);
+        Assert.Contains("hearts 10", Run("wait 0.1"));
 
         StartGame(inRoom: true);
         Player.transform.position += new Vector3(1, 2, 0);

@@ -14,6 +14,7 @@ public class GameStateTests : GameTest
         Assert.Contains("cursor shown", screen);
         Assert.Null(GameObject.Find("Crosshair"));
         Assert.False(CameraController.instance.shaking);
+        Assert.Contains("mana bar 0.50", Run("press space"));
         Run("click PausePanel audioMenuActive");
         Assert.NotNull(GameObject.Find("AudioPanel"));
         Run("press escape");
@@ -36,6 +37,7 @@ public class GameStateTests : GameTest
         Spawn("Totem", 0, 0.5f);
         string screen = Run("wait 0.04");
         Assert.Contains("LevelText: Game Over", screen);
+        Assert.Contains("GameOverText: Score: 0", screen);
         Assert.Contains("hearts 0", screen);
         Assert.Contains("time scale 0.00", screen);
         Assert.Contains(AudioManager.instance.soundSources, s => s.clip.name == "gameover" && s.isPlaying);

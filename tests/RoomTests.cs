@@ -33,6 +33,10 @@ public class RoomTests : GameTest
         Assert.DoesNotContain("Level 2", Run("hold d 0.5"));
         EnemyStats.enemyCount = 0;
         Run("wait 0.1", "click HelpPanel ExitText");
+        door.GetComponent<DoorController>().closeDoor();
+        Player.transform.position = door.transform.position - new Vector3(1.2f, 0, 0);
+        Assert.DoesNotContain("Level 2", Run("hold d 0.5"));
+        door.GetComponent<DoorController>().openDoor();
         Player.transform.position = door.transform.position - new Vector3(1.2f, 0, 0);
         Assert.Contains("LevelText: Level 2", Run("hold d 0.5"));
         Run("wait 1.1");
