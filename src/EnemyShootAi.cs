@@ -99,7 +99,7 @@ public class EnemyShootAi : MonoBehaviour {
 
     protected GameObject CreateProjectile() {
         // The projectile spawns distanceToSpawn units ahead, along the aim direction.
-        GameObject aux = (GameObject)Instantiate(projectile, gameObject.transform.position + distanceToSpawn * (new Vector3(direction.x, direction.y, 0)), Quaternion.identity);
+        GameObject aux = Instantiate(projectile, gameObject.transform.position + distanceToSpawn * (new Vector3(direction.x, direction.y, 0)), Quaternion.identity);
         AddTypeToProjectile(aux);
         aux.layer = 9; // set to Enemy projectile layer
         aux.GetComponent<Projectile>().SetDirection(direction);

@@ -51,7 +51,7 @@ public class RoomGenerator : MonoBehaviour {
 
 	private GameObject spawnTile(GameObject objectType, Vector2 position, Quaternion rotation, Sprite tileSprite = null)
 	{
-		GameObject myTile = Instantiate (objectType, position, rotation) as GameObject;
+		GameObject myTile = Instantiate (objectType, position, rotation);
 		if (tileSprite != null)
 			myTile.GetComponent<SpriteRenderer>().sprite = tileSprite;
 		myTile.transform.SetParent(GameObject.Find("Room").transform);
@@ -178,7 +178,7 @@ public class RoomGenerator : MonoBehaviour {
 		EnemyStats.enemyCount = Random.Range (1, width*height/50);
 		for(int i=0; i< EnemyStats.enemyCount; i++){
 			Vector2 position = new Vector2(Random.Range(1, width-1), Random.Range(1, height-1));
-			GameObject myRune = Instantiate(rune, position, Quaternion.identity) as GameObject;
+			GameObject myRune = Instantiate(rune, position, Quaternion.identity);
 			myRune.GetComponent<RuneSpawn>().enemy = enemies[Random.Range(0, enemies.Length)];
 			myRune.GetComponent<RuneSpawn>().difficulty = difficulty;
 			myRune.transform.SetParent(GameObject.Find("Room").transform);
@@ -234,7 +234,7 @@ public class RoomGenerator : MonoBehaviour {
         if (Random.Range(0.0f, 1.0f) > .5f)
         {
             Vector2 position = new Vector2(Random.Range(2f, width - 2f), Random.Range(2f, height - 2f));
-            GameObject myItem = Instantiate(genericItem, position, Quaternion.identity) as GameObject;
+            GameObject myItem = Instantiate(genericItem, position, Quaternion.identity);
 			myItem.GetComponent<ItemHolder>().item = ItemCollection.GetRandomItem();
 			myItem.transform.SetParent(GameObject.Find("Items").transform);
 			// Shows the item help only once, on the first dropped item.

@@ -27,7 +27,7 @@ public class RuneSpawn : MonoBehaviour {
 
     IEnumerator SpawnAfter() {
         yield return new WaitForSeconds(delay);
-        GameObject newEnemy = (GameObject)Instantiate(enemy, transform.position, Quaternion.identity);
+        GameObject newEnemy = Instantiate(enemy, transform.position, Quaternion.identity);
         // This requires a scene object named "Room" to exist when the spawn happens.
         newEnemy.transform.SetParent(GameObject.Find("Room").transform);
         // The difficulty is set before the enemy's Start runs, so the stat scaling in Start uses
