@@ -15,7 +15,7 @@ public class AggressiveEnemyMovement : BasicEnemyMovement {
         target = GameObject.Find("Player");
         // The speed is rolled once per enemy and kept for its whole life. With speedDev 0.3 it
         // falls between 70% and 100% of movementSpeed.
-        speedconst = stats.movementSpeed * Random.Range(1.0f - speedDev, 1.0f); ;
+        speedconst = stats.movementSpeed * Random.Range(1.0f - speedDev, 1.0f);
         StartMovement();
     }
 

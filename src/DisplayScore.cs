@@ -33,9 +33,8 @@ public class DisplayScore : MonoBehaviour {
 
 		// On error the previous text is left as it was.
 		if (hs_get.error == null) {
-			string help = hs_get.text;
 			// Response is read as name;score;name;score... and fields are taken two at a time.
-			string[] onlineHighscore = help.Split(";"[0]);
+			string[] onlineHighscore = hs_get.text.Split(";"[0]);
 			highScoreText.text = string.Empty;
 			highScoreText2.text = string.Empty;
 			// Length-1 makes a trailing odd field (such as an empty one after the final ';') get

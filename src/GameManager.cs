@@ -177,10 +177,9 @@ public class GameManager : MonoBehaviour {
         yield return hs_get;
 
         if (hs_get.error == null) {
-            string help = hs_get.text;
             // The reply is read as alternating name;score fields separated by ';'. An odd trailing
             // field is ignored by the loop bound.
-            string[] onlineHighscore = help.Split(";"[0]);
+            string[] onlineHighscore = hs_get.text.Split(";"[0]);
 
             highScoreText.text = "Highscore:\n";
 

@@ -29,7 +29,6 @@ public class WeaponRotate : MonoBehaviour {
 		// Atan2 returns radians in -pi..pi, covering all four quadrants.
 		angle = Mathf.Atan2(mousePos.y - transform.position.y, mousePos.x - transform.position.x);
 		float angDegr = Mathf.Rad2Deg * angle;
-		Quaternion rotationGame = Quaternion.Euler(0,0,angDegr - coef);
-		transform.rotation = rotationGame;
+		transform.rotation = Quaternion.Euler(0,0,angDegr - coef);
 	}
 }
