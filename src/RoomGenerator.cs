@@ -105,30 +105,30 @@ public class RoomGenerator : MonoBehaviour {
 		spawnTile (wall, new Vector2 (0, height-1), up, tileSet[36]);
 
 		int randomWallSelector = 0;
-		int wallDirection = 0;
+		int wallTile = 0;
 		for (int i = 1; i < width - 1; i++) {
 			// Roughly 70% of wall tiles use the first variant and the rest the second.
 			randomWallSelector = Random.Range(1,100);
-			wallDirection = randomWallSelector<70? 38:52;
-			spawnTile(wall, new Vector2(i, 0), down, tileSet[wallDirection]);
+			wallTile = randomWallSelector<70? 38:52;
+			spawnTile(wall, new Vector2(i, 0), down, tileSet[wallTile]);
 		}
 		
 		for (int i = 1; i < height-1; i++) {
 			randomWallSelector = Random.Range(1,100);
-			wallDirection = randomWallSelector<70? 38:52;
-			spawnTile(wall, new Vector2(width-1, i), left, tileSet[wallDirection]);
+			wallTile = randomWallSelector<70? 38:52;
+			spawnTile(wall, new Vector2(width-1, i), left, tileSet[wallTile]);
 		}
 
 		for (int i = 1; i < width-1; i++) {
 			randomWallSelector = Random.Range(1,100);
-			wallDirection = randomWallSelector<70? 38:52;
-			spawnTile(wall, new Vector2(i, height-1), up, tileSet[wallDirection]);
+			wallTile = randomWallSelector<70? 38:52;
+			spawnTile(wall, new Vector2(i, height-1), up, tileSet[wallTile]);
 		}
 
 		for (int i = 1; i < height-1; i++) {
 			randomWallSelector = Random.Range(1,100);
-			wallDirection = randomWallSelector<70? 38:52;
-			spawnTile(wall, new Vector2(0, i), right, tileSet[wallDirection]);
+			wallTile = randomWallSelector<70? 38:52;
+			spawnTile(wall, new Vector2(0, i), right, tileSet[wallTile]);
 		}
 
 		for (int i = 1; i < width-1; i++)
