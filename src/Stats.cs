@@ -247,8 +247,6 @@ public class Stats : MonoBehaviour {
 	protected virtual IEnumerator FlashInvulnerable()
 	{
 		invulnerable = true;
-		// defColor is not used; only the material is swapped and restored.
-		Color defColor = GetComponent<SpriteRenderer> ().color;
 		Material old = GetComponent<SpriteRenderer>().material;
 		GetComponent<SpriteRenderer>().material = Resources.Load<Material> ("BlinkMat");
 		// The getter clamp gives at least 0.1 s of invulnerability after each hit.
